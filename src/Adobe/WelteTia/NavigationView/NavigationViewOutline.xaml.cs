@@ -399,9 +399,10 @@ namespace Adobe.WelteTia.NavigationView
                 NavigationViewOutlineNode previousNode = currentlySelectedTreeViewItem != null ? currentlySelectedTreeViewItem.DataContext as NavigationViewOutlineNode : null;
                 TreeViewItem directlyOverItem = GetNearestContainer(Mouse.DirectlyOver as UIElement);
                 // WPF can select a different item than the one under the pointer, for example when
-                // a container is recycled or focus moves. The item under the mouse wins here, and
-                // all three nodes that may have changed colour are refreshed.
-                if (item != directlyOverItem && directlyOverItem != null)
+                // a container is recycled or focus moves. For a click while editor changes are
+                // allowed, the item under the mouse wins here, and all three nodes that may have
+                // changed colour are refreshed.
+                if (item != directlyOverItem && directlyOverItem != null && treeOutlineController.ChangeEditorViewSelection() && Mouse.LeftButton == MouseButtonState.Pressed)
                 {
                     // The item under the mouse is not the one that got selected.
                     // In this case we set the selection manually and sync the editor to the item under the mouse.
