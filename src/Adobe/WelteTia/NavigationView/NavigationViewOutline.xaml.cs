@@ -210,6 +210,7 @@ namespace Adobe.WelteTia.NavigationView
         public void SyncToEditor(IEditor editor)
         {
             TreeOutlineController controller = null;
+            TreeOutlineController previousController = treeOutlineController;
 
             // The current controller is checked first to skip the list search in the common case
             // of syncing the same editor again.
@@ -223,9 +224,10 @@ namespace Adobe.WelteTia.NavigationView
 
             bool filterOutlineTextBoxUpdated = false;
 
-            // The outline is rebuilt only for a new controller or a dirty editor; a clean, known
-            // editor just rebinds its cached models.
-            if (controller == null || controller.IsEditorDirty())
+            // The outline is rebuilt for a new controller, a dirty editor or a typed filter, so the
+            // filter is applied to this editor's outline; otherwise a clean, known editor just
+            // rebinds its cached models.
+            if (controller == null || controller.IsEditorDirty() || this.SearchTextBox.Text != "")
             {
                 if (controller == null)
                 {
@@ -246,13 +248,14 @@ namespace Adobe.WelteTia.NavigationView
 
                 try
                 {
-                    // If building fails, the controller stays dirty and the current DataContext is
-                    // left as is; the next sync tries again.
+                    // If building fails, the controller stays dirty, and the previous controller and
+                    // DataContext are kept; the next sync tries again.
                     outlineRoot = treeOutlineBuilder.CreateTreeOutline();
                 }
                 catch (Exception ex)
                 {
                     string msg = ex.Message;
+                    treeOutlineController = previousController;
                     return;
                 }
 

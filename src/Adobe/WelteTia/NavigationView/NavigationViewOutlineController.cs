@@ -218,7 +218,7 @@ namespace Adobe.WelteTia.NavigationView
                     {
                         foreach (TreeOutlineNode childNode in node.Children)
                         {
-                            if (!childNode.IsExpanded)
+                            if (childNode.HasChildren && !childNode.IsExpanded)
                             {
                                 expandAllEnabled = true;
                             }
