@@ -41,20 +41,17 @@ namespace Adobe.WelteTia.NavigationView
         {
             // Every entry's Editor is cast to NavigationViewEditor, so this lookup expects the
             // list to hold only controllers for that editor type.
-            TreeOutlineController retVal = treeOutlineControllerList.Find(entry => ((NavigationViewEditor)entry.Editor).GetNavigationViewData() == node);
-            return retVal;
+            return treeOutlineControllerList.Find(entry => ((NavigationViewEditor)entry.Editor).GetNavigationViewData() == node);
         }
 
         public static TreeOutlineController FindController(IEditor editor)
         {
-            TreeOutlineController retVal = treeOutlineControllerList.Find(entry => entry.Editor == editor);
-            return retVal;
+            return treeOutlineControllerList.Find(entry => entry.Editor == editor);
         }
 
         public static TreeOutlineController FindController(TreeOutlineViewModel viewModel)
         {
-            TreeOutlineController retVal = treeOutlineControllerList.Find(entry => entry.TreeViewModel == viewModel);
-            return retVal;
+            return treeOutlineControllerList.Find(entry => entry.TreeViewModel == viewModel);
         }
 
         public static void AddTreeOutlineControllerToList(TreeOutlineController controller)
@@ -252,9 +249,8 @@ namespace Adobe.WelteTia.NavigationView
                     // DataContext are kept; the next sync tries again.
                     outlineRoot = treeOutlineBuilder.CreateTreeOutline();
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string msg = ex.Message;
                     treeOutlineController = previousController;
                     return;
                 }
@@ -563,12 +559,11 @@ namespace Adobe.WelteTia.NavigationView
 
         private void treeView_KeyUp(object sender, KeyEventArgs e)
         {
-            Key pressedKey = e.Key;
             if(currentlySelectedTreeViewItem != null)
             {
                 // Enter acts like a double-click on the selected node; the event is handled only
                 // when a controller exists.
-                if(pressedKey == Key.Enter || pressedKey == Key.Return)
+                if(e.Key == Key.Enter || e.Key == Key.Return)
                 {
                     if (treeOutlineController != null)
                     {
@@ -594,7 +589,7 @@ namespace Adobe.WelteTia.NavigationView
         {
             try
             {
-                string commandName = (sender as MenuItem).Name.ToString();
+                string commandName = (sender as MenuItem).Name;
                 // Commands act on the item last selected through the tree, not on whatever the
                 // mouse is over when the menu opens.
                 TreeOutlineNode node = (currentlySelectedTreeViewItem != null) ? currentlySelectedTreeViewItem.DataContext as TreeOutlineNode : null;
@@ -630,9 +625,8 @@ namespace Adobe.WelteTia.NavigationView
                         break;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
             }
         }
 

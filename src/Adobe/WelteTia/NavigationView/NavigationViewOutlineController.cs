@@ -57,12 +57,9 @@ namespace Adobe.WelteTia.NavigationView
 
         public override bool CheckIsControllerForEditor(IEditor editor)
         {
-            if (this != null)
+            if (Editor == editor)
             {
-                if (Editor == editor)
-                {
-                    return true;
-                }
+                return true;
             }
             return false;
         }

@@ -101,7 +101,7 @@ namespace Adobe.WelteTia.NavigationView
             _hasAttributes = false;
             Type = XmlNodeType.None;
             _tooltip = "";
-            this.treeOutlineController = controller; ;
+            this.treeOutlineController = controller;
         }
 
 
