@@ -695,10 +695,10 @@ namespace Adobe.WelteTia.NavigationView
         {
             // A zero interval still defers filtering until the dispatcher runs again, after the
             // TextBox has finished its own update.
-            DispatcherTimer _timer = new DispatcherTimer();
-            _timer.Tick += SearchTextBox_Dispatcher;
-            _timer.Interval = new TimeSpan(0, 0, 0);
-            _timer.Start();
+            DispatcherTimer timer = new DispatcherTimer();
+            timer.Tick += SearchTextBox_Dispatcher;
+            timer.Interval = new TimeSpan(0, 0, 0);
+            timer.Start();
         }
 
         private void SearchTextBox_KeyDown(object sender, KeyEventArgs e)
@@ -779,15 +779,15 @@ namespace Adobe.WelteTia.NavigationView
 
         private void FilterTreeViewBasedOnTextHelper(TreeOutlineNode destRoot, TreeOutlineNode node, string text)
         {
-            var mtch = ShouldAddNodeToSearchModel(node, text);
+            var match = ShouldAddNodeToSearchModel(node, text);
 
             // If anything matched, we create a new node in the destination tree but don't add children
-            if (mtch.Item1)
+            if (match.Item1)
             {
                 // Here we ensure that if any part of any attribute (name, value) matches, they are actually
                 // expanded in the view. This also implies that if only the value part of an attribute pair
                 // matched, it will be expanded as well
-                if (mtch.Item2)
+                if (match.Item2)
                     node.AreAttributesExpanded = true;
 
                 // Finally we add the new node to the tree outline

@@ -39,10 +39,10 @@ namespace Adobe.WelteTia.NavigationView
             // The controller's editor must be a NavigationViewEditor. Otherwise the cast yields
             // null and the next line throws NullReferenceException.
             var editor = treeOutlineController.Editor as NavigationViewEditor;
-            NavigationViewOutlineNode _root = editor.GetNavigationViewData();
+            NavigationViewOutlineNode root = editor.GetNavigationViewData();
             // When there is no data, no outline is built, not even an empty root.
-            if (_root == null) return null;
-            return CreateNavigationViewOutline(_root, editor);
+            if (root == null) return null;
+            return CreateNavigationViewOutline(root, editor);
         }
 
         public TreeOutlineNode CreateNavigationViewOutline(NavigationViewOutlineNode nvData, NavigationViewEditor editor)
@@ -59,7 +59,7 @@ namespace Adobe.WelteTia.NavigationView
             return walker;
         }
 
-        #region Private private methods.
+        #region Private methods.
         /// <summary>
         /// This method processes a node and its children as element nodes.
         /// </summary>

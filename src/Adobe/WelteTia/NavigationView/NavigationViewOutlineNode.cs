@@ -64,8 +64,8 @@ namespace Adobe.WelteTia.NavigationView
                 // after NotifyForBackgroundColorChange.
                 try
                 {
-                NavigationViewOutlineController temp = treeOutlineController as NavigationViewOutlineController;
-                TreeViewItem treeviewItemOfSelectedItem = temp.NavigationvViewOutlineTree.GetCurrentlySelectedTreeviewItem();
+                NavigationViewOutlineController controller = treeOutlineController as NavigationViewOutlineController;
+                TreeViewItem treeviewItemOfSelectedItem = controller.NavigationvViewOutlineTree.GetCurrentlySelectedTreeviewItem();
                 if (treeviewItemOfSelectedItem!=null)
                 {
                     NavigationViewOutlineNode assocData = treeviewItemOfSelectedItem.DataContext as NavigationViewOutlineNode;
