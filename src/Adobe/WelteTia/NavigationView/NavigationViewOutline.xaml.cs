@@ -697,7 +697,7 @@ namespace Adobe.WelteTia.NavigationView
             // TextBox has finished its own update.
             DispatcherTimer timer = new DispatcherTimer();
             timer.Tick += SearchTextBox_Dispatcher;
-            timer.Interval = new TimeSpan(0, 0, 0);
+            timer.Interval = TimeSpan.Zero;
             timer.Start();
         }
 
