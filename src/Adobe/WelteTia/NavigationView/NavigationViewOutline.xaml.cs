@@ -648,24 +648,24 @@ namespace Adobe.WelteTia.NavigationView
                 try
                 {
                     bool updatedFilterText = false;
-                    string searchMenuText = this.SearchTextBox.Text;
+                    string searchText = this.SearchTextBox.Text;
 
                     // Tick can run for text that was already applied, since every keystroke starts
                     // its own timer; an unchanged string is skipped.
-                    if (searchMenuText == saveSearchText)
+                    if (searchText == saveSearchText)
                     {
                         return;
                     }
                     // The text is stored before filtering, so a failed filter is not tried again
                     // for the same text.
-                    saveSearchText = searchMenuText;
+                    saveSearchText = searchText;
 
                     if (treeOutlineController != null)
                     {
-                        if (searchMenuText != "")
+                        if (searchText != "")
                         {
                             TreeOutlineNode rootNode = treeOutlineController.TreeViewModel.RootNode;
-                            TreeOutlineNode newRootnode = FilterTreeViewBasedOnText(rootNode, searchMenuText.ToLower());
+                            TreeOutlineNode newRootnode = FilterTreeViewBasedOnText(rootNode, searchText.ToLower());
                             // When the root has no children, no filter tree is built and the
                             // previous search model stays bound.
                             if (newRootnode != null)
